@@ -33,7 +33,7 @@ public class Move : MonoBehaviour
     {
         // Shows whole seconds until the boost is ready again: 5 plus the negative time since the
         // last boost, floored at 0. It starts at 0 because lastPressed begins at 10 s.
-        timerText.text = (System.Math.Max(0, 5 + (lastPressed - System.DateTime.Now.TimeOfDay).Seconds)).ToString();
+        timerText.text = (System.Math.Max(0, 5 + (int)(lastPressed - System.DateTime.Now.TimeOfDay).TotalSeconds)).ToString();
         // A win takes priority: once Newton is hit, later falling below 60 never shows the lose
         // message.
         if (!isWin && isLose)
